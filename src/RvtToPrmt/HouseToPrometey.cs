@@ -475,9 +475,9 @@ namespace RvtToPrmt
                 beamColumn.GetTransform().OfPoint(ldir);
 
                 Parameter columnHosted = element.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TYPE_PARAM);
-                // When this parameter has a value, the exception ends the command before the file
-                // is saved.
-                if (columnHosted != null && columnHosted.HasValue)
+                // When the column style is not vertical (0), the exception ends the command before
+                // the file is saved.
+                if (columnHosted != null && columnHosted.AsInteger() != 0)
                 { //если колонна наклонная
                     TaskDialog.Show("Проверка колонны", "Колонна не вертикальная, укажите стиль колонны - Вертикально и повторите выгрузку модели из Revit. Выполнение плагина прервано.");
                     throw new OperationCanceledException("Колонна наклонная. Выполнение плагина прервано.");
