@@ -93,9 +93,9 @@ namespace Autodesk.Revit.DB
 
     public class Parameter
     {
-        private readonly double? value;
+        private readonly double value;
 
-        public Parameter(string name, double? value, BuiltInParameter? id = null)
+        public Parameter(string name, double value, BuiltInParameter? id = null)
         {
             Definition = new Definition { Name = name };
             this.value = value;
@@ -104,9 +104,8 @@ namespace Autodesk.Revit.DB
 
         public Definition Definition { get; }
         internal BuiltInParameter? Id { get; }
-        public bool HasValue => value.HasValue;
 
-        public double AsDouble() => value ?? 0;
+        public double AsDouble() => value;
 
         public int AsInteger() => (int)AsDouble();
     }
