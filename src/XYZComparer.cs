@@ -2,8 +2,8 @@ using Autodesk.Revit.DB;
 using System.Collections.Generic;
 
 /// <summary>
-/// Points closer than 1e-6 feet compare equal; the hash is built from coordinates rounded to three
-/// decimals.
+/// Points closer than 1e-6 feet compare equal; any rounding of the coordinates could part two such
+/// points, so all points share one hash and Equals decides.
 /// </summary>
 public class XYZComparer : IEqualityComparer<XYZ>
 {
@@ -16,9 +16,6 @@ public class XYZComparer : IEqualityComparer<XYZ>
 
     public int GetHashCode(XYZ p)
     {
-        return
-            (p.X.ToString("F3") + "_" +
-             p.Y.ToString("F3") + "_" +
-             p.Z.ToString("F3")).GetHashCode();
+        return 0;
     }
 }

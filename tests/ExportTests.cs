@@ -30,6 +30,8 @@ public class ExportTests
         List<string> lines = command.floors(doc, Picked(slab, bare), conv);
 
         Assert.Matches(@"^CombinePlane\d+;3000;200;30480;30480;42480;30480;42480;38480;30480;38480;$", Assert.Single(lines));
+        // Points within the tolerance stay one corner even where rounding to 0.001 parts them.
+        Assert.Single(new[] { new XYZ(0.0004999, 0, 0), new XYZ(0.0005001, 0, 0) }.Distinct(new XYZComparer()));
     }
 
     [Fact]
