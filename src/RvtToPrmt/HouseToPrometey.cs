@@ -373,6 +373,8 @@ namespace RvtToPrmt
                         }
 
                         _strAll.Add(strFloor);
+                        // Keeps the millisecond timestamp in each slab name distinct.
+                        System.Threading.Thread.Sleep(20);
                     }
                 }
             }
