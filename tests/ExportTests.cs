@@ -47,7 +47,7 @@ public class ExportTests
     }
 
     [Fact]
-    public void ColumnLinesPutTheLargerSideFirstAndStopOnSlantedColumns()
+    public void ColumnLinesPutTheLargerSideFirstAndStopOnSlantedColumnsOrMissingSides()
     {
         form.comboBox1.Text = "b";
         form.comboBox2.Text = "h";
@@ -64,6 +64,13 @@ public class ExportTests
         Assert.Matches(@"^CombinePylon\d+;39480;34480;0;600;400;2800;20;-90;6;20;6;200;-370$", lines[1]);
         FamilyInstance slanted = Program.Column(doc, symbol, 3000, 4000, 0, 1);
         Assert.Throws<OperationCanceledException>(() => command.Columns(doc, Picked(slanted), conv, form));
+
+        // One side from the type and one from the instance are both read; a side found in neither stops.
+        upright.Parameters.Add(new Parameter("hc", Program.Mm(500)));
+        form.comboBox2.Text = "hc";
+        Assert.Matches(@"^CombinePylon\d+;33480;34480;0;500;200;", Assert.Single(command.Columns(doc, Picked(upright), conv, form)));
+        form.comboBox2.Text = "нет";
+        Assert.Throws<OperationCanceledException>(() => command.Columns(doc, Picked(upright), conv, form));
     }
 
     [Fact]

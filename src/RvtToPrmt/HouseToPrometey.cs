@@ -447,11 +447,17 @@ namespace RvtToPrmt
                 double t = 0;
                 double b = 0;
                 // A missing parameter makes LookupParameter return null, and the exception leaves
-                // the value unchanged, so t and b stay 0 when neither lookup finds them.
+                // the value unchanged; each side is read alone, so a type parameter for one side
+                // and an instance parameter for the other are both found.
                 try
                 {
                     t = Math.Round(doc.GetElement(element.GetTypeId()).LookupParameter(form.comboBox1.Text).AsDouble() * conv * 1000);
-
+                }
+                catch
+                {
+                }
+                try
+                {
                     b = Math.Round(doc.GetElement(element.GetTypeId()).LookupParameter(form.comboBox2.Text).AsDouble() * conv * 1000);
 
                 }
@@ -463,13 +469,25 @@ namespace RvtToPrmt
                 try
                 {
                     t = Math.Round(beamColumn.LookupParameter(form.comboBox1.Text).AsDouble() * conv * 1000);
-
+                }
+                catch
+                {
+                }
+                try
+                {
                     b = Math.Round(beamColumn.LookupParameter(form.comboBox2.Text).AsDouble() * conv * 1000);
 
 
                 }
                 catch
                 {
+                }
+                // A side that neither lookup finds stays 0; the command stops before the file is
+                // saved rather than write a column without its section.
+                if (t == 0 || b == 0)
+                {
+                    TaskDialog.Show("Проверка колонны", "Параметры сечения колонны «" + form.comboBox1.Text + "» и «" + form.comboBox2.Text + "» не найдены или равны нулю. Выберите параметры сечения и повторите выгрузку модели из Revit. Выполнение плагина прервано.");
+                    throw new OperationCanceledException("Не найдены параметры сечения колонны. Выполнение плагина прервано.");
                 }
 
 
