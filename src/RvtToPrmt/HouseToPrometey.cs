@@ -77,20 +77,20 @@ namespace RvtToPrmt
                 if (e != null)
                 {
                     //Column
-                    if ((BuiltInCategory)e.Category.BuiltInCategory == BuiltInCategory.OST_StructuralColumns)
+                    if (e.Category.BuiltInCategory == BuiltInCategory.OST_StructuralColumns)
                     {
                         structuralColumns.Add(id);
 
                     }
                     //перекрытия
-                    if ((BuiltInCategory)e.Category.BuiltInCategory == BuiltInCategory.OST_Floors)
+                    if (e.Category.BuiltInCategory == BuiltInCategory.OST_Floors)
                     {
 
 
                         structuralFloorSlabs.Add(id);
                     }
                     //стены
-                    if ((BuiltInCategory)e.Category.BuiltInCategory == BuiltInCategory.OST_Walls)
+                    if (e.Category.BuiltInCategory == BuiltInCategory.OST_Walls)
                     {
 
                         Wall f = e as Wall;
@@ -401,18 +401,18 @@ namespace RvtToPrmt
                 Element beamType = beamColumn.Symbol;
                 foreach (Parameter par in beamType.Parameters)
                 {
-                    form.comboBox1.Items.Add(par.Definition.Name.ToString()
+                    form.comboBox1.Items.Add(par.Definition.Name
                         );
-                    form.comboBox2.Items.Add(par.Definition.Name.ToString()
+                    form.comboBox2.Items.Add(par.Definition.Name
                         );
 
 
                 }
                 foreach (Parameter par in element.ParametersMap)
                 {
-                    form.comboBox1.Items.Add(par.Definition.Name.ToString()
+                    form.comboBox1.Items.Add(par.Definition.Name
       );
-                    form.comboBox2.Items.Add(par.Definition.Name.ToString()
+                    form.comboBox2.Items.Add(par.Definition.Name
                         );
 
 
