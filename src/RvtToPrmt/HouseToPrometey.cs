@@ -63,14 +63,14 @@ namespace RvtToPrmt
 
             // Read before the form is shown, so the wall filter below uses the stored or default
             // thickness, not a value typed in the dialog.
-            int abc = (int)f1.numericUpDown1.Value;
+            int archWallWidth = (int)f1.numericUpDown1.Value;
 
-            IList<Reference> selside1 = udoc.Selection.PickObjects(Autodesk.Revit.UI.Selection.ObjectType.Element);
+            IList<Reference> selected = udoc.Selection.PickObjects(Autodesk.Revit.UI.Selection.ObjectType.Element);
             IList<Reference> structuralColumns = new List<Reference>();
             IList<Reference> structuralFloorSlabs = new List<Reference>();
             IList<Reference> structuralWalls = new List<Reference>();
-            IList<Reference> structuralWalls1 = new List<Reference>();
-            foreach (Reference id in selside1)
+            IList<Reference> architecturalWalls = new List<Reference>();
+            foreach (Reference id in selected)
             {
 
                 Element e = doc.GetElement(id);
@@ -103,9 +103,9 @@ namespace RvtToPrmt
                             {
                                 structuralWalls.Add(id);
                             }
-                            else if (f.Width >= UnitUtils.ConvertToInternalUnits(abc, UnitTypeId.Millimeters))
+                            else if (f.Width >= UnitUtils.ConvertToInternalUnits(archWallWidth, UnitTypeId.Millimeters))
                             {
-                                structuralWalls1.Add(id);
+                                architecturalWalls.Add(id);
                             }
                         }
 
@@ -118,7 +118,7 @@ namespace RvtToPrmt
             f1.label10.Text = structuralColumns.Count.ToString() + " шт.";
             f1.label11.Text = structuralFloorSlabs.Count.ToString() + " шт.";
             f1.label12.Text = structuralWalls.Count.ToString() + " шт.";
-            f1.label15.Text = structuralWalls1.Count.ToString() + " шт.";
+            f1.label15.Text = architecturalWalls.Count.ToString() + " шт.";
             // A red label marks an empty group; only the slab label's colour later decides whether
             // anything is exported.
             if (structuralFloorSlabs.Count < 1)
@@ -133,7 +133,7 @@ namespace RvtToPrmt
             {
                 f1.label12.ForeColor = System.Drawing.Color.Red;
             }
-            if (structuralWalls1.Count < 1)
+            if (architecturalWalls.Count < 1)
             {
                 f1.label15.ForeColor = System.Drawing.Color.Red;
             }
@@ -166,12 +166,12 @@ namespace RvtToPrmt
                 List<string> _column = Columns(doc, structuralColumns, conv, f1);
                 List<string> _Wall = Walls(doc, structuralWalls, conv, f1
                     , "WallConcrete");
-                List<string> _Wall1 = Walls(doc, structuralWalls1, conv, f1,
+                List<string> _ArchWall = Walls(doc, architecturalWalls, conv, f1,
                     "WallArchitec");
                 _strAll.Add(_Floor);
                 _strAll.Add(_Wall);
                 _strAll.Add(_column);
-                _strAll.Add(_Wall1);
+                _strAll.Add(_ArchWall);
 
                 // Cancelling the save dialog returns without writing a file.
                 if (f1.saveFileDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
@@ -206,8 +206,8 @@ namespace RvtToPrmt
 
                 Element element = doc.GetElement(reference);
 
-                ElementCategoryFilter vertical3DViewFilter = new ElementCategoryFilter(BuiltInCategory.OST_Views);
-                View3D view3D = new FilteredElementCollector(doc).OfClass(typeof(View3D)).WherePasses(vertical3DViewFilter).ToElements() as View3D;
+                ElementCategoryFilter viewFilter = new ElementCategoryFilter(BuiltInCategory.OST_Views);
+                View3D view3D = new FilteredElementCollector(doc).OfClass(typeof(View3D)).WherePasses(viewFilter).ToElements() as View3D;
                 BoundingBoxXYZ bb = element.get_BoundingBox(view3D);
 
                 h = bb.Max.Z;
@@ -276,8 +276,8 @@ namespace RvtToPrmt
 
 
             Random rnd1 = new Random();
-            string detailCurve = "CombinePlane" + System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + rnd1.Next(1, 9999).ToString();
-            var _str = detailCurve + ";" + (Math.Round(h * conv * 1000)).ToString() + ";" + (Math.Round(a * conv * 1000)).ToString() + ";";
+            string sName = "CombinePlane" + System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + rnd1.Next(1, 9999).ToString();
+            var _str = sName + ";" + (Math.Round(h * conv * 1000)).ToString() + ";" + (Math.Round(a * conv * 1000)).ToString() + ";";
 
 
             foreach (XYZ v in vertices2)
@@ -494,10 +494,10 @@ namespace RvtToPrmt
                 XYZ ldir = XYZ.BasisZ;
                 beamColumn.GetTransform().OfPoint(ldir);
 
-                Parameter columnHosted = element.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TYPE_PARAM);
+                Parameter columnStyle = element.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TYPE_PARAM);
                 // When the column style is not vertical (0), the exception ends the command before
                 // the file is saved.
-                if (columnHosted != null && columnHosted.AsInteger() != 0)
+                if (columnStyle != null && columnStyle.AsInteger() != 0)
                 { //если колонна наклонная
                     TaskDialog.Show("Проверка колонны", "Колонна не вертикальная, укажите стиль колонны - Вертикально и повторите выгрузку модели из Revit. Выполнение плагина прервано.");
                     throw new OperationCanceledException("Колонна наклонная. Выполнение плагина прервано.");
@@ -512,12 +512,10 @@ namespace RvtToPrmt
                 LocationPoint lp = element.Location as LocationPoint;
 
 
-                XYZ order = lp.Point;
+                XYZ point = lp.Point;
 
-                // The names are swapped: yP holds model X and xP model Y, and yP is written first,
-                // so the file gets model X then Y.
-                double yP = Math.Round((order.X + SmeshenieXYZ) * conv * 1000);
-                double xP = Math.Round((order.Y + SmeshenieXYZ) * conv * 1000);
+                double xP = Math.Round((point.X + SmeshenieXYZ) * conv * 1000);
+                double yP = Math.Round((point.Y + SmeshenieXYZ) * conv * 1000);
                 // 57.2958 converts radians to degrees; a rotation of π/2 gives 90°, so rot is 0
                 // and rotM is -90.
                 double rot = Math.Round(lp.Rotation * 57.2958) * -1 + 90;
@@ -530,8 +528,8 @@ namespace RvtToPrmt
 
 
                 string sName = "CombinePylon" + System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + rnd.Next(1, 9999).ToString();
-                ElementCategoryFilter vertical3DViewFilter = new ElementCategoryFilter(BuiltInCategory.OST_Views);
-                View3D view3D = new FilteredElementCollector(doc).OfClass(typeof(View3D)).WherePasses(vertical3DViewFilter).ToElements() as View3D;
+                ElementCategoryFilter viewFilter = new ElementCategoryFilter(BuiltInCategory.OST_Views);
+                View3D view3D = new FilteredElementCollector(doc).OfClass(typeof(View3D)).WherePasses(viewFilter).ToElements() as View3D;
                 BoundingBoxXYZ bb = beamColumn.get_BoundingBox(view3D);
                 // Bottom of the column's bounding box, in millimetres.
                 double z1 = Math.Round(bb.Min.Z * conv * 1000);
@@ -561,7 +559,7 @@ namespace RvtToPrmt
                 {
                     // The values after the length are fixed and written unchanged for every
                     // column.
-                    sName = sName + ";" + yP.ToString() + ";" + xP.ToString() + ";" + z1.ToString() + ";"
+                    sName = sName + ";" + xP.ToString() + ";" + yP.ToString() + ";" + z1.ToString() + ";"
                       + b.ToString() + ";" + t.ToString() + ";" + length.ToString() + ";" + "20" + ";" + rot.ToString() + ";6;20;6;200;-370";
                     _strAll.Add(sName);
                 }
@@ -569,7 +567,7 @@ namespace RvtToPrmt
 
                 if (t > b)
                 {
-                    sName = sName + ";" + yP.ToString() + ";" + xP.ToString() + ";" + z1.ToString() + ";"
+                    sName = sName + ";" + xP.ToString() + ";" + yP.ToString() + ";" + z1.ToString() + ";"
                      + t.ToString() + ";" + b.ToString() + ";" + length.ToString() + ";" + "20" + ";" + rotM.ToString() + ";6;20;6;200;-370";
                     _strAll.Add(sName);
 
@@ -620,8 +618,8 @@ namespace RvtToPrmt
                     // Thickness comes from the wall type width; this local h shadows the field.
                     double h = Math.Round((element as Wall).WallType.Width * conv * 1000);
 
-                    ElementCategoryFilter vertical3DViewFilter = new ElementCategoryFilter(BuiltInCategory.OST_Views);
-                    View3D view3D = new FilteredElementCollector(doc).OfClass(typeof(View3D)).WherePasses(vertical3DViewFilter).ToElements() as View3D;
+                    ElementCategoryFilter viewFilter = new ElementCategoryFilter(BuiltInCategory.OST_Views);
+                    View3D view3D = new FilteredElementCollector(doc).OfClass(typeof(View3D)).WherePasses(viewFilter).ToElements() as View3D;
                     BoundingBoxXYZ bb = element.get_BoundingBox(view3D);
                     double z1 = Math.Round(bb.Min.Z * conv * 1000);
                     // Wall height is the Z extent of its bounding box.
